@@ -1,0 +1,102 @@
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.SceneManagement;
+
+/// <summary>
+/// Shows up to two power-up timer bars in arrival order; barids maps each slot to the bar type it
+/// holds.
+/// </summary>
+public class SetGiftBars : MonoBehaviour {
+	public RectTransform[] bars;
+
+	int barcnt = 0;
+	public int[] barids = new int[5];
+	// Use this for initialization
+	void Start () {
+		barids = new int[5];
+	}
+	/// <summary>
+	/// Number keys 1-5 trigger the same bars as the game does, one key per bar type.
+	/// </summary>
+	void Update () {
+		if(Input.GetKeyDown("1")){
+			SetShieldBar();
+		}
+		if(Input.GetKeyDown("2")){
+			SetNitroBar();
+		}
+		if(Input.GetKeyDown("3")){
+			SetGx2Bar();
+		}
+		if(Input.GetKeyDown("4")){
+			SetDx2Bar();
+		}
+		if(Input.GetKeyDown("5")){
+			SetPlusBar();
+		}
+	}
+	public void SetShieldBar(){
+		bars[0].gameObject.SetActive(true);
+		// The slot index is passed to the bar's "energy" child so SetBarResult can later free this
+		// slot.
+		barids[barcnt] = 0;
+		SetBarPos();
+		bars[0].transform.Find("energy").transform.SendMessage("SetDefaults",barcnt);
+		barcnt++;
+	}
+	public void SetNitroBar(){
+		bars[1].gameObject.SetActive(true);
+		barids[barcnt] = 1;
+		SetBarPos();
+		bars[1].transform.Find("energy").transform.SendMessage("SetDefaults",barcnt);
+		barcnt++;
+	}
+	public void SetGx2Bar(){
+		bars[2].gameObject.SetActive(true);
+		barids[barcnt] = 2;
+		SetBarPos();
+		bars[2].transform.Find("energy").transform.SendMessage("SetDefaults",barcnt);
+		barcnt++;
+	}
+	public void SetDx2Bar(){
+		bars[3].gameObject.SetActive(true);
+		barids[barcnt] = 3;
+		SetBarPos();
+		bars[3].transform.Find("energy").transform.SendMessage("SetDefaults",barcnt);
+		barcnt++;
+	}
+	public void SetPlusBar(){
+		bars[4].gameObject.SendMessage("SetTakedPower");
+	}
+	/// <summary>
+	/// Only slots 0 and 1 have a position; a third bar keeps wherever it was.
+	/// </summary>
+	void SetBarPos(){
+		switch(barcnt){
+		case 0:
+			bars[barids[barcnt]].anchoredPosition = new Vector2(242,-152);
+			break;
+		case 1:
+			bars[barids[barcnt]].anchoredPosition = new Vector2(320,-240);
+			break;
+		}
+	}
+	/// <summary>
+	/// typid is a slot index, not a bar type; the type is read from barids before the slot is reset
+	/// to 0.
+	/// </summary>
+	public void SetBarResult(int typid){
+		barcnt--;
+		bars[barids[typid]].gameObject.SetActive(false);
+		if(barids[typid] == 0){
+			Camera.main.SendMessage("NotShibox");
+		}else if(barids[typid] == 2){
+			Camera.main.SendMessage("NotGx2");
+		}else if(barids[typid] == 3){
+			Camera.main.transform.root.SendMessage("NotDx2");
+		}else if(barids[typid] == 1){
+			Camera.main.transform.root.SendMessage("NotNitro");
+		}
+		barids[typid] = 0;
+	}
+}

@@ -1,0 +1,104 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Coin upgrade bought in four stages; "xcointime" holds stages bought, 0 to 4.
+/// </summary>
+public class XCoinManager : MonoBehaviour {
+	public AudioSource filing;
+	public RectTransform take;
+	public Text mymny;
+	public RectTransform[] liquids = new RectTransform[4];
+	public Text[] prices = new Text[2];
+	private int secid;
+	private int price;
+	// Use this for initialization
+	void Start () {
+		secid = PlayerPrefs.GetInt("xcointime");
+		SetBars();
+	}
+	void SetBars(){
+		int i;
+		// Bought stages are shown full at once, without the fill animation.
+		for(i = 0; i < secid; i++){
+			liquids[i].gameObject.SetActive(true);
+			liquids[i].SendMessage("FullInBar");
+		}
+		// At four stages the buy button and its price are removed.
+		if(secid == 4){
+			Destroy(take.gameObject);
+			Destroy(prices[0].gameObject);
+		}else{
+			SetTakePos();
+		}
+	}
+	/// <summary>
+	/// The buy button moves right 95 units per bought stage.
+	/// </summary>
+	void SetTakePos(){
+		switch(secid){
+		case 1:
+			take.anchoredPosition = new Vector2(0+205,-16);
+			break;
+		case 2:
+			take.anchoredPosition = new Vector2(0+300,-16);
+			break;
+		case 3:
+			take.anchoredPosition = new Vector2(0+395,-16);
+			break;
+		default:
+			take.anchoredPosition = new Vector2(0+110,-16);
+			break;
+		}
+		SetPrices();
+	}
+	/// <summary>
+	/// Stage prices: 1000, 2000, 5000, 10000.
+	/// </summary>
+	void SetPrices(){
+		switch(secid){
+		case 1:
+			prices[0].text = "2.000";
+			prices[1].text = "2.000";
+			price = 2000;
+			break;
+		case 2:
+			prices[0].text = "5.000";
+			prices[1].text = "5.000";
+			price = 5000;
+			break;
+		case 3:
+			prices[0].text = "10.000";
+			prices[1].text = "10.000";
+			price = 10000;
+			break;
+		default:
+			prices[0].text = "1.000";
+			prices[1].text = "1.000";
+			price = 1000;
+			break;
+		}
+	}
+	/// <summary>
+	/// Does nothing when money is short; otherwise pays, fills the next bar and saves the stage.
+	/// </summary>
+	public void TakedxCoin(){
+		int mono = PlayerPrefs.GetInt("money");
+		if(mono >= price){
+			mono-=price;
+			PlayerPrefs.SetInt("money",mono);
+			mymny.SendMessage("SetUi",mono);
+			liquids[secid].gameObject.SetActive(true);
+			liquids[secid].SendMessage("FillInBar");
+			filing.Play();
+			secid++;
+			PlayerPrefs.SetInt("xcointime",secid);
+			if(secid == 4){
+				Destroy(take.gameObject);
+				Destroy(prices[0].gameObject);
+			}else{
+				SetTakePos();
+			}
+		}
+	}
+}

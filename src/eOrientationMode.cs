@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Which way an object follows a spline.
+/// </summary>
+public enum eOrientationMode {
+	NODE,
+	TANGENT
+}
