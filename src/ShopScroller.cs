@@ -38,7 +38,7 @@ public class ShopScroller : MonoBehaviour {
 			if(canvas.anchoredPosition.y > 0+600){
 				vers = -((canvas.anchoredPosition.y-600));
 			}else if(canvas.anchoredPosition.y < 64){
-				vers = -canvas.anchoredPosition.y-64;
+				vers = -(canvas.anchoredPosition.y-64);
 			}
 		}
 		if(Mathf.Abs(vers) > 8){
