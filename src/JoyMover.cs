@@ -155,9 +155,8 @@ public class JoyMover : MonoBehaviour {
 							    fireId = 0;
 						    }
 					    } else {
-						    // Lifting a steering finger releases the horizontal lock and makes the
-						    // vertical axis spring back.
-						    xstate = 0; ystate=-1;
+						    // Lifting a steering finger makes both axes spring back.
+						    xstate = -1; ystate=-1;
 						}
 						preId1 = 0;
 					}
@@ -257,7 +256,7 @@ public class JoyMover : MonoBehaviour {
 							    fireId = 0;
 						    }
 					    } else {
-						    xstate = 0; ystate=-1;
+						    xstate = -1; ystate=-1;
 						}
 						preId2 = 0;
 				}
@@ -273,7 +272,7 @@ public class JoyMover : MonoBehaviour {
 							    fireId = 0;
 						    }
 					    } else {
-						    xstate = 0; ystate=-1;
+						    xstate = -1; ystate=-1;
 						}
 						// When finger 0 lifts, finger 1's role shifts into slot 0. Unity renumbers
 						// the remaining touch as index 0 next frame.
