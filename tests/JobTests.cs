@@ -80,11 +80,8 @@ public class JobTests {
 
 	[Fact]
 	public void PriceTextHasDotsInEveryRange () {
-		string o = Play("prefs money 1100000", "load hangar", "send craftturn SetFalcons", "send craftturn GoRight", "send craftturn GoRight",
-			"send craftturn GoRight", "send craftturn GoRight", "send craftturn GoRight", "send craftturn GoRight", "send craftturn GoRight",
-			"send craftturn TakedCraft", "show pricetext", "prefs money 5999", "send craftturn GoLeft", "send craftturn GoLeft",
-			"send craftturn GoLeft", "send craftturn GoLeft", "send craftturn GoLeft", "send craftturn GoLeft", "send craftturn TakedCraft",
-			"show pricetext");
+		string o = Play("prefs money 1040000", "load hangar", "send craftturn SetPredators", "send craftturn TakedCraft", "show pricetext",
+			"prefs money 5999", "send craftturn SetFalcons", "send craftturn GoRight", "send craftturn TakedCraft", "show pricetext");
 		Assert.Contains("text \"1.000.000\"", o);
 		Assert.Contains("text \"999\"", o);
 	}
