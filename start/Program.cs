@@ -28,7 +28,6 @@ public static class Program {
 	}
 
 	static void Command (string[] w, TextWriter output) {
-		GameObject go = w.Length > 1 ? EngineLoop.Find(w[1]) : null;
 		switch (w[0]) {
 		case "load":
 			if (!Scenes.Load(w[1])) output.WriteLine("no scene " + w[1]);
@@ -54,6 +53,7 @@ public static class Program {
 		case "send":
 		case "active":
 		case "show":
+			GameObject go = EngineLoop.Find(w[1]);
 			if (go == null) {
 				output.WriteLine("no object " + w[1]);
 			} else if (w[0] == "send") {
