@@ -10,10 +10,10 @@ public class SetGiftBars : MonoBehaviour {
 	public RectTransform[] bars;
 
 	int barcnt = 0;
-	public int[] barids = new int[5];
+	public int[] barids = {-1,-1,-1,-1,-1};
 	// Use this for initialization
 	void Start () {
-		barids = new int[5];
+		barids = new int[]{-1,-1,-1,-1,-1};
 	}
 	/// <summary>
 	/// Number keys 1-5 trigger the same bars as the game does, one key per bar type.
@@ -39,34 +39,41 @@ public class SetGiftBars : MonoBehaviour {
 		bars[0].gameObject.SetActive(true);
 		// The slot index is passed to the bar's "energy" child so SetBarResult can later free this
 		// slot.
+		barcnt = TakeSlot(0);
 		barids[barcnt] = 0;
 		SetBarPos();
 		bars[0].transform.Find("energy").transform.SendMessage("SetDefaults",barcnt);
-		barcnt++;
 	}
 	public void SetNitroBar(){
 		bars[1].gameObject.SetActive(true);
+		barcnt = TakeSlot(1);
 		barids[barcnt] = 1;
 		SetBarPos();
 		bars[1].transform.Find("energy").transform.SendMessage("SetDefaults",barcnt);
-		barcnt++;
 	}
 	public void SetGx2Bar(){
 		bars[2].gameObject.SetActive(true);
+		barcnt = TakeSlot(2);
 		barids[barcnt] = 2;
 		SetBarPos();
 		bars[2].transform.Find("energy").transform.SendMessage("SetDefaults",barcnt);
-		barcnt++;
 	}
 	public void SetDx2Bar(){
 		bars[3].gameObject.SetActive(true);
+		barcnt = TakeSlot(3);
 		barids[barcnt] = 3;
 		SetBarPos();
 		bars[3].transform.Find("energy").transform.SendMessage("SetDefaults",barcnt);
-		barcnt++;
 	}
 	public void SetPlusBar(){
 		bars[4].gameObject.SendMessage("SetTakedPower");
+	}
+	/// <summary>
+	/// A bar picked again keeps its slot; a new one takes the first free slot, marked -1.
+	/// </summary>
+	int TakeSlot(int typ){
+		int slot = System.Array.IndexOf(barids,typ);
+		return slot < 0 ? System.Array.IndexOf(barids,-1) : slot;
 	}
 	/// <summary>
 	/// Only slots 0 and 1 have a position; a third bar keeps wherever it was.
@@ -82,11 +89,10 @@ public class SetGiftBars : MonoBehaviour {
 		}
 	}
 	/// <summary>
-	/// typid is a slot index, not a bar type; the type is read from barids before the slot is reset
-	/// to 0.
+	/// typid is a slot index, not a bar type; the type is read from barids before the slot is marked
+	/// free.
 	/// </summary>
 	public void SetBarResult(int typid){
-		barcnt--;
 		bars[barids[typid]].gameObject.SetActive(false);
 		if(barids[typid] == 0){
 			Camera.main.SendMessage("NotShibox");
@@ -97,6 +103,6 @@ public class SetGiftBars : MonoBehaviour {
 		}else if(barids[typid] == 1){
 			Camera.main.transform.root.SendMessage("NotNitro");
 		}
-		barids[typid] = 0;
+		barids[typid] = -1;
 	}
 }

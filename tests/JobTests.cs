@@ -307,6 +307,16 @@ public class JobTests {
 	}
 
 	[Fact]
+	public void BarsKeepTheirSlotAndTakeTheFirstFreeOne () {
+		string o = Play("prefs dotuto 1", "load flight", "key 1", "frame", "key 1", "frame", "key 1", "frame", "key 1", "frame", "key 1",
+			"frame", "key 1", "frame", "key 3", "frame", "send giftbars SetBarResult 0", "key 2", "frame", "send giftbars SetBarResult 1",
+			"show nitrobar");
+		Assert.EndsWith(string.Join("\n", Msg("SetDefaults", "energy, 0"), Msg("SetDefaults", "energy, 1"), Msg("NotShibox", "camera"),
+			Msg("SetDefaults", "energy, 0"), Msg("NotGx2", "camera"), "nitrobar shown pos 242,-152", "  energy shown pos 0,0", ""), o);
+		Assert.Equal(7, Count(o, Msg("SetDefaults", "energy, 0")));
+	}
+
+	[Fact]
 	public void NitroAndDx2BarsReportToTheRig () {
 		string o = Play("prefs dotuto 1", "load flight", "key 2", "key 4", "frame", "send giftbars SetBarResult 1",
 			"send giftbars SetBarResult 0", "show nitrobar", "show dx2bar");
