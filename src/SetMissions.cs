@@ -60,7 +60,7 @@ public class SetMissions : MonoBehaviour {
 		RectTransform outs;
 		Animator anim;
 		// Animates the first eight nodes early on, otherwise nine nodes from missionid-5 up to
-		// missionid+3.
+		// missionid+3, stopping at the last node, 59.
 		if(i < 5){
 			for(x = 0; x < 8; x++){
 				outs = (RectTransform)transform.Find(string.Empty+x);
@@ -69,7 +69,7 @@ public class SetMissions : MonoBehaviour {
 			}
 		}else{
 			g = -5;
-			for(x = 0; x < 9; x++){
+			for(x = 0; x < 9 && i+g < 60; x++){
 				outs = (RectTransform)transform.Find(string.Empty+(i+g));
 				anim = outs.gameObject.GetComponent<Animator>();
 				anim.enabled = true;
@@ -79,7 +79,8 @@ public class SetMissions : MonoBehaviour {
 	}
 	void SetFocusMission(){
 		int i = PlayerPrefs.GetInt("missionid");
-		RectTransform outs = (RectTransform)transform.Find(string.Empty+i);
+		// Past the last mission the last node, 59, stays the current one.
+		RectTransform outs = (RectTransform)transform.Find(string.Empty+Mathf.Min(i,59));
 		Image images;
 		images = outs.gameObject.GetComponent<Image>();
 		images.sprite = selected;

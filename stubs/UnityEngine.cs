@@ -169,6 +169,7 @@ namespace UnityEngine {
 
 	public static class Mathf {
 		public static float Abs (float f) { return Math.Abs(f); }
+		public static int Min (int a, int b) { return Math.Min(a, b); }
 	}
 
 	public static class Screen {

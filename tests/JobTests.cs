@@ -170,7 +170,8 @@ public class JobTests {
 
 	[Fact]
 	public void MapAnimatesAroundTheMissionAndRemovesPassedGifts () {
-		string o = Play("prefs missionid 4", "load map", "show missions", "prefs missionid 48", "load map", "show missions");
+		string o = Play("prefs missionid 4", "load map", "show missions", "prefs missionid 48", "load map", "show missions",
+			"prefs missionid 60", "load map", "show missions");
 		string[] maps = o.Split("missions shown");
 		Assert.Equal(8, Count(maps[1], "Animator on"));
 		Assert.Contains("  7 shown pos 1120,100 sprite none Image on Button off Animator on", maps[1]);
@@ -180,6 +181,9 @@ public class JobTests {
 		Assert.Contains("  51 shown pos 8160,100 sprite none Image on Button off Animator on", maps[2]);
 		Assert.DoesNotContain("gift4", maps[2]);
 		Assert.Contains("gift6", maps[2]);
+		Assert.Equal(5, Count(maps[3], "Animator on"));
+		Assert.Contains("  59 shown pos 9440,100 sprite selected Image on Button on Animator on", maps[3]);
+		Assert.DoesNotContain("gift6", maps[3]);
 	}
 
 	[Fact]
