@@ -286,7 +286,7 @@ public class JoyMover : MonoBehaviour {
 			if (ystate == 1) {
 				joy.anchoredPosition = current;
 				float dy = first.y-current.y;
-				if (Mathf.Abs(dy) > 32/2 && hailId < 1) plane.SendMessage("VerticalMoves", dy); //원심력 pitch
+				if (Mathf.Abs(dy) > 16 && hailId < 1) plane.SendMessage("VerticalMoves", dy); //원심력 pitch
 				if (tutostate == -2) { // 비행 튜토리얼 stage 2 진행. 조그 스틱 위아래 완료화면 보기
 					// The tutorial step counts only after a deflection of more than 32 in the
 					// asked direction. Dragging down sends a positive dy.

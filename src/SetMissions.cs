@@ -39,7 +39,7 @@ public class SetMissions : MonoBehaviour {
 				outss = (RectTransform)Instantiate(outs);
 				outss.transform.name = string.Empty+(11+(y*6+x));
 				outss.transform.parent = outs.parent;
-				outss.anchoredPosition = new Vector2(outs.anchoredPosition.x+(540+420)*(y+1),outs.anchoredPosition.y);
+				outss.anchoredPosition = new Vector2(outs.anchoredPosition.x+960*(y+1),outs.anchoredPosition.y);
 				txts = outss.transform.Find("Text").gameObject.GetComponent<Text>();
 				// Node names start at 11 but labels at 12, since the label shows the number plus
 				// one.
@@ -86,7 +86,7 @@ public class SetMissions : MonoBehaviour {
 		images.sprite = selected;
 		arrow = (RectTransform)transform.Find("arrow");
 		arrow.transform.parent = outs.transform;
-		arrow.anchoredPosition = new Vector2(0,16+(64/2));
+		arrow.anchoredPosition = new Vector2(0,48);
 		arrow.gameObject.SetActive(false);
 		Button button;
 		button = outs.gameObject.GetComponent<Button>();

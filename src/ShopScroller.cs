@@ -35,8 +35,8 @@ public class ShopScroller : MonoBehaviour {
 		// After release, any part past 600 or below 64 becomes the pending offset so the canvas
 		// eases back.
 		if(statetype == -1){
-			if(canvas.anchoredPosition.y > 0+600){
-				vers = -((canvas.anchoredPosition.y-600));
+			if(canvas.anchoredPosition.y > 600){
+				vers = -(canvas.anchoredPosition.y-600);
 			}else if(canvas.anchoredPosition.y < 64){
 				vers = -(canvas.anchoredPosition.y-64);
 			}
@@ -46,11 +46,11 @@ public class ShopScroller : MonoBehaviour {
 			current.y = vers/rate;
 			vers -= vers/rate;
 			if(current.y < 0){
-				if(canvas.anchoredPosition.y > -64-448){
+				if(canvas.anchoredPosition.y > -512){
 					canvas.anchoredPosition += current;
 				}
 			}else if(current.y > 0){
-				if(canvas.anchoredPosition.y < 0+960){
+				if(canvas.anchoredPosition.y < 960){
 					canvas.anchoredPosition += current;
 				}
 			}

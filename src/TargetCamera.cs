@@ -18,11 +18,11 @@ public class TargetCamera : MonoBehaviour {
 			float verdes = (verdistance/32);
 			verdistance -= verdes;
 			if(verdistance > 0){
-				if(transform.localPosition.y < 0+80/2){
+				if(transform.localPosition.y < 40){
 					transform.localPosition += new Vector3(0,verdes,0);
 				}
 			}else{
-				if(transform.localPosition.y > 0-80/2){
+				if(transform.localPosition.y > -40){
 					transform.localPosition += new Vector3(0,verdes,0);
 				}
 			}

@@ -38,16 +38,16 @@ public class XCoinManager : MonoBehaviour {
 	void SetTakePos(){
 		switch(secid){
 		case 1:
-			take.anchoredPosition = new Vector2(0+205,-16);
+			take.anchoredPosition = new Vector2(205,-16);
 			break;
 		case 2:
-			take.anchoredPosition = new Vector2(0+300,-16);
+			take.anchoredPosition = new Vector2(300,-16);
 			break;
 		case 3:
-			take.anchoredPosition = new Vector2(0+395,-16);
+			take.anchoredPosition = new Vector2(395,-16);
 			break;
 		default:
-			take.anchoredPosition = new Vector2(0+110,-16);
+			take.anchoredPosition = new Vector2(110,-16);
 			break;
 		}
 		SetPrices();
