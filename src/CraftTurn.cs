@@ -59,9 +59,9 @@ public class CraftTurn : MonoBehaviour {
 			transform.FindChild("craft"+ craftid).gameObject.SetActive(true);
 		}
 		// The main canvas shows the arrows. On the other canvas, props is told the new id instead.
-		if (maincanvas.transform.active) {
+		if (maincanvas.active) {
 			maincanvas.SendMessage("SetArrowActives", craftid);
-		} else if (hancanvas.transform.active) {
+		} else if (hancanvas.active) {
 			props.SendMessage("TakeId", craftid);
 		}
 	}
@@ -71,9 +71,9 @@ public class CraftTurn : MonoBehaviour {
 			craftid--;
 			transform.FindChild("craft"+ craftid).gameObject.SetActive(true);
 		}
-		if (maincanvas.transform.active) {
+		if (maincanvas.active) {
 			maincanvas.SendMessage("SetArrowActives", craftid);
-		} else if (hancanvas.transform.active) {
+		} else if (hancanvas.active) {
 			props.SendMessage("TakeId", craftid);
 		}
 	}
@@ -82,7 +82,7 @@ public class CraftTurn : MonoBehaviour {
 			transform.FindChild("craft"+ craftid).gameObject.SetActive(false);
 			craftid = 0;
 			transform.FindChild("craft"+ craftid).gameObject.SetActive(true);
-			if (hancanvas.transform.active) {
+			if (hancanvas.active) {
 				props.SendMessage("TakeId", craftid);
 			}
 		}
@@ -92,7 +92,7 @@ public class CraftTurn : MonoBehaviour {
 			transform.FindChild("craft"+ craftid).gameObject.SetActive(false);
 			craftid = 4;
 			transform.FindChild("craft"+ craftid).gameObject.SetActive(true);
-			if (hancanvas.transform.active) {
+			if (hancanvas.active) {
 				props.SendMessage("TakeId", craftid);
 			}
 		}
@@ -166,7 +166,7 @@ public class CraftTurn : MonoBehaviour {
 	void SetLiness (int crid) {
 		// A short effect on the bought craft, removed after 1 second. It uses craftid, not crid.
 		GameObject crtype = Instantiate(Resources.Load("gifts/liness")) as GameObject;
-		crtype.transform.parent = transform.FindChild("craft" + craftid).transform;
+		crtype.transform.parent = transform.FindChild("craft" + craftid);
 		crtype.transform.localPosition = new Vector3 (0,0.32f,2);
 		crtype.transform.localScale =  new Vector3 (1,1,1);
 		Destroy(crtype, 1);

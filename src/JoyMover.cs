@@ -380,8 +380,8 @@ public class JoyMover : MonoBehaviour {
 	/// child in turn.
 	/// </summary>
 	public void SetAirCraft () {
-		plane = Camera.main.transform.parent.transform.Find("plane").transform.Find("craft");
-		craft = plane.transform.Find("craft");
+		plane = Camera.main.transform.parent.Find("plane").Find("craft");
+		craft = plane.Find("craft");
 	}
 	public void SetPaused() {
 		playstate = -1;

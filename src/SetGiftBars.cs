@@ -42,28 +42,28 @@ public class SetGiftBars : MonoBehaviour {
 		barcnt = TakeSlot(0);
 		barids[barcnt] = 0;
 		SetBarPos();
-		bars[0].transform.Find("energy").transform.SendMessage("SetDefaults",barcnt);
+		bars[0].Find("energy").SendMessage("SetDefaults",barcnt);
 	}
 	public void SetNitroBar(){
 		bars[1].gameObject.SetActive(true);
 		barcnt = TakeSlot(1);
 		barids[barcnt] = 1;
 		SetBarPos();
-		bars[1].transform.Find("energy").transform.SendMessage("SetDefaults",barcnt);
+		bars[1].Find("energy").SendMessage("SetDefaults",barcnt);
 	}
 	public void SetGx2Bar(){
 		bars[2].gameObject.SetActive(true);
 		barcnt = TakeSlot(2);
 		barids[barcnt] = 2;
 		SetBarPos();
-		bars[2].transform.Find("energy").transform.SendMessage("SetDefaults",barcnt);
+		bars[2].Find("energy").SendMessage("SetDefaults",barcnt);
 	}
 	public void SetDx2Bar(){
 		bars[3].gameObject.SetActive(true);
 		barcnt = TakeSlot(3);
 		barids[barcnt] = 3;
 		SetBarPos();
-		bars[3].transform.Find("energy").transform.SendMessage("SetDefaults",barcnt);
+		bars[3].Find("energy").SendMessage("SetDefaults",barcnt);
 	}
 	public void SetPlusBar(){
 		bars[4].gameObject.SendMessage("SetTakedPower");

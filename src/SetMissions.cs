@@ -36,11 +36,11 @@ public class SetMissions : MonoBehaviour {
 		for(y = 0; y < 9; y++){
 			for(x = 0; x < 6; x++){
 				outs = (RectTransform)transform.Find(string.Empty+(gid+x));
-				outss = (RectTransform)Instantiate(outs);
-				outss.transform.name = string.Empty+(11+(y*6+x));
-				outss.transform.parent = outs.parent;
+				outss = Instantiate(outs);
+				outss.name = string.Empty+(11+(y*6+x));
+				outss.parent = outs.parent;
 				outss.anchoredPosition = new Vector2(outs.anchoredPosition.x+960*(y+1),outs.anchoredPosition.y);
-				txts = outss.transform.Find("Text").gameObject.GetComponent<Text>();
+				txts = outss.Find("Text").gameObject.GetComponent<Text>();
 				// Node names start at 11 but labels at 12, since the label shows the number plus
 				// one.
 				txts.text = string.Empty+(12+(y*6+x));
@@ -85,7 +85,7 @@ public class SetMissions : MonoBehaviour {
 		images = outs.gameObject.GetComponent<Image>();
 		images.sprite = selected;
 		arrow = (RectTransform)transform.Find("arrow");
-		arrow.transform.parent = outs.transform;
+		arrow.parent = outs;
 		arrow.anchoredPosition = new Vector2(0,48);
 		arrow.gameObject.SetActive(false);
 		Button button;

@@ -16,9 +16,7 @@ public class SetNewAge : MonoBehaviour {
 		times = 128;
 		hit.Play();
 		int typs = PlayerPrefs.GetInt("pregtype");
-		Image images;
-		images = pimge.gameObject.GetComponent<Image>();
-		images.sprite = Resources.Load<Sprite>("textures/prestige/"+typs);
+		pimge.sprite = Resources.Load<Sprite>("textures/prestige/"+typs);
 	}
 	
 	void Update () {

@@ -22,8 +22,7 @@ public class SetPrestigeType : MonoBehaviour {
 	}
 	void SetDefaults(){
 		int pregs = PlayerPrefs.GetInt("pregtype");
-		Image image = picon.gameObject.GetComponent<Image>();
-		image.sprite = Resources.Load<Sprite>("textures/prestige/"+pregs);
+		picon.sprite = Resources.Load<Sprite>("textures/prestige/"+pregs);
 		prestige[0].text = "Prestige "+(pregs+1);
 		prestige[1].text = "Prestige "+(pregs+1);
 		int missionid = PlayerPrefs.GetInt("missionid");
@@ -40,8 +39,7 @@ public class SetPrestigeType : MonoBehaviour {
 		prestige[0].text = "Prestige "+(pregs+1);
 		prestige[1].text = "Prestige "+(pregs+1);
 		picon.gameObject.SetActive(true);
-		Image image = picon.gameObject.GetComponent<Image>();
-		image.sprite = Resources.Load<Sprite>("textures/prestige/"+pregs);
+		picon.sprite = Resources.Load<Sprite>("textures/prestige/"+pregs);
 		picon.SendMessage("PlayAnim");
 		piehit.Play();
 		manager.SendMessage("GetPresPack");
