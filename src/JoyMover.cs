@@ -27,7 +27,7 @@ public class JoyMover : MonoBehaviour {
     float xspe = 0;
     int ydir;
     float yspe = 0;
-	int hailId = 0;  //빙그르르
+	int halfId = 0;  //빙그르르
 	int fireId = 0;  //발사
 	int dotuto;  // 0이면 처음 사용자.
 	/// <summary>
@@ -83,7 +83,7 @@ public class JoyMover : MonoBehaviour {
 						// step moves on to the steering state and sends both axes back to centre.
 						if (tutostate >= 0 || tutostate == -3) {
 							plane.SendMessage("PressedHalf");  //빙그르르
-							hailId = 1;
+							halfId = 1;
 							preId1 = 1;
 							xstate=-1;
 							if (tutostate == -3) {
@@ -144,10 +144,10 @@ public class JoyMover : MonoBehaviour {
 							}
 				}
 					if (Input.GetTouch(0).phase == TouchPhase.Ended) {
-						if (preId1 == 1) { // hail
-							if (hailId > 0) {
+						if (preId1 == 1) { // half
+							if (halfId > 0) {
 								plane.SendMessage("HalfReRotate");
-								hailId = 0;
+								halfId = 0;
 							}
 						} else if (preId1 == 2) { // fire
 							if (fireId > 0) {
@@ -171,7 +171,7 @@ public class JoyMover : MonoBehaviour {
 					&& Input.GetTouch(1).position.y < Screen.height/2 ) {
 						if (tutostate >= 0 || tutostate == -3) {
 							plane.SendMessage("PressedHalf");  //빙그르르
-							hailId = 2;
+							halfId = 2;
 							preId2 = 1;
 							xstate=-1;
 							if (tutostate == -3) {
@@ -245,10 +245,10 @@ public class JoyMover : MonoBehaviour {
 				}
 
 			   if (Input.GetTouch(1).phase == TouchPhase.Ended) {
-						if (preId2 == 1) { // hail
-							if (hailId > 0) {
+						if (preId2 == 1) { // half
+							if (halfId > 0) {
 								plane.SendMessage("HalfReRotate");
-								hailId = 0;
+								halfId = 0;
 							}
 						} else if (preId2 == 2) { // fire
 							if (fireId > 0) {
@@ -261,10 +261,10 @@ public class JoyMover : MonoBehaviour {
 						preId2 = 0;
 				}
 				if (Input.GetTouch(0).phase == TouchPhase.Ended) {
-						if (preId1 == 1) { // hail
-							if (hailId > 0) {
+						if (preId1 == 1) { // half
+							if (halfId > 0) {
 								plane.SendMessage("HalfReRotate");
-								hailId = 0;
+								halfId = 0;
 							}
 						} else if (preId1 == 2) { // fire
 							if (fireId > 0) {
@@ -286,7 +286,7 @@ public class JoyMover : MonoBehaviour {
 			if (ystate == 1) {
 				joy.anchoredPosition = current;
 				float dy = first.y-current.y;
-				if (Mathf.Abs(dy) > 16 && hailId < 1) plane.SendMessage("VerticalMoves", dy); //원심력 pitch
+				if (Mathf.Abs(dy) > 16 && halfId < 1) plane.SendMessage("VerticalMoves", dy); //원심력 pitch
 				if (tutostate == -2) { // 비행 튜토리얼 stage 2 진행. 조그 스틱 위아래 완료화면 보기
 					// The tutorial step counts only after a deflection of more than 32 in the
 					// asked direction. Dragging down sends a positive dy.
@@ -307,7 +307,7 @@ public class JoyMover : MonoBehaviour {
 			if (xstate == 1) {
 				joy.anchoredPosition = current;
 				float dx = first.x-current.x;
-				if (Mathf.Abs(dx) > 1 && hailId < 1) plane.SendMessage("HorizontalMoves", dx); //원심력 yaw
+				if (Mathf.Abs(dx) > 1 && halfId < 1) plane.SendMessage("HorizontalMoves", dx); //원심력 yaw
 				if (tutostate == -2) { // 비행 튜토리얼 stage 1 진행. 조그 스틱 좌우 완료화면 보기
 					if (tudirect == 3 && dx > 32) tutoman.SendMessage("TutoFeed", 2);
 					else if (tudirect == -3 && dx < -32) tutoman.SendMessage("TutoFeed", 1);
@@ -330,9 +330,9 @@ public class JoyMover : MonoBehaviour {
 	void SetCanceledFinger (int fid) {
 		switch (fid) {
 			case 0:
-			    if (hailId > 0) {
+			    if (halfId > 0) {
 				    plane.SendMessage("HalfReRotate");
-				    hailId = 0;
+				    halfId = 0;
 			    }
 			    if (fireId  > 0) {
 				    plane.SendMessage("NoFire");
@@ -340,9 +340,9 @@ public class JoyMover : MonoBehaviour {
 			    }
 				break;
 			case 1:
-			    if (hailId  > 0) {
+			    if (halfId  > 0) {
 				    plane.SendMessage("HalfReRotate");
-				    hailId = 0;
+				    halfId = 0;
 			    }
 			    if (fireId  > 0) {
 				    plane.SendMessage("NoFire");

@@ -9,7 +9,7 @@ using UnityEngine.SceneManagement;
 public class SetGiftBars : MonoBehaviour {
 	public RectTransform[] bars;
 
-	int barcnt = 0;
+	int barslot = 0;
 	public int[] barids = {-1,-1,-1,-1,-1};
 	// Use this for initialization
 	void Start () {
@@ -39,31 +39,31 @@ public class SetGiftBars : MonoBehaviour {
 		bars[0].gameObject.SetActive(true);
 		// The slot index is passed to the bar's "energy" child so SetBarResult can later free this
 		// slot.
-		barcnt = TakeSlot(0);
-		barids[barcnt] = 0;
+		barslot = TakeSlot(0);
+		barids[barslot] = 0;
 		SetBarPos();
-		bars[0].Find("energy").SendMessage("SetDefaults",barcnt);
+		bars[0].Find("energy").SendMessage("SetDefaults",barslot);
 	}
 	public void SetNitroBar(){
 		bars[1].gameObject.SetActive(true);
-		barcnt = TakeSlot(1);
-		barids[barcnt] = 1;
+		barslot = TakeSlot(1);
+		barids[barslot] = 1;
 		SetBarPos();
-		bars[1].Find("energy").SendMessage("SetDefaults",barcnt);
+		bars[1].Find("energy").SendMessage("SetDefaults",barslot);
 	}
 	public void SetGx2Bar(){
 		bars[2].gameObject.SetActive(true);
-		barcnt = TakeSlot(2);
-		barids[barcnt] = 2;
+		barslot = TakeSlot(2);
+		barids[barslot] = 2;
 		SetBarPos();
-		bars[2].Find("energy").SendMessage("SetDefaults",barcnt);
+		bars[2].Find("energy").SendMessage("SetDefaults",barslot);
 	}
 	public void SetDx2Bar(){
 		bars[3].gameObject.SetActive(true);
-		barcnt = TakeSlot(3);
-		barids[barcnt] = 3;
+		barslot = TakeSlot(3);
+		barids[barslot] = 3;
 		SetBarPos();
-		bars[3].Find("energy").SendMessage("SetDefaults",barcnt);
+		bars[3].Find("energy").SendMessage("SetDefaults",barslot);
 	}
 	public void SetPlusBar(){
 		bars[4].gameObject.SendMessage("SetTakedPower");
@@ -79,30 +79,29 @@ public class SetGiftBars : MonoBehaviour {
 	/// Only slots 0 and 1 have a position; a third bar keeps wherever it was.
 	/// </summary>
 	void SetBarPos(){
-		switch(barcnt){
+		switch(barslot){
 		case 0:
-			bars[barids[barcnt]].anchoredPosition = new Vector2(242,-152);
+			bars[barids[barslot]].anchoredPosition = new Vector2(242,-152);
 			break;
 		case 1:
-			bars[barids[barcnt]].anchoredPosition = new Vector2(320,-240);
+			bars[barids[barslot]].anchoredPosition = new Vector2(320,-240);
 			break;
 		}
 	}
 	/// <summary>
-	/// typid is a slot index, not a bar type; the type is read from barids before the slot is marked
-	/// free.
+	/// The bar type is read from barids before the slot is marked free.
 	/// </summary>
-	public void SetBarResult(int typid){
-		bars[barids[typid]].gameObject.SetActive(false);
-		if(barids[typid] == 0){
+	public void SetBarResult(int slot){
+		bars[barids[slot]].gameObject.SetActive(false);
+		if(barids[slot] == 0){
 			Camera.main.SendMessage("NotShibox");
-		}else if(barids[typid] == 2){
+		}else if(barids[slot] == 2){
 			Camera.main.SendMessage("NotGx2");
-		}else if(barids[typid] == 3){
+		}else if(barids[slot] == 3){
 			Camera.main.transform.root.SendMessage("NotDx2");
-		}else if(barids[typid] == 1){
+		}else if(barids[slot] == 1){
 			Camera.main.transform.root.SendMessage("NotNitro");
 		}
-		barids[typid] = -1;
+		barids[slot] = -1;
 	}
 }
