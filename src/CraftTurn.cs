@@ -165,10 +165,10 @@ public class CraftTurn : MonoBehaviour {
 	}
 	void SetLiness (int crid) {
 		// A short effect on the bought craft, removed after 1 second. It uses craftid, not crid.
-		GameObject crtype = Instantiate(Resources.Load("gifts/liness")) as GameObject;
-		crtype.transform.parent = transform.FindChild("craft" + craftid);
-		crtype.transform.localPosition = new Vector3 (0,0.32f,2);
-		crtype.transform.localScale =  new Vector3 (1,1,1);
-		Destroy(crtype, 1);
+		GameObject effect = Instantiate(Resources.Load("gifts/liness")) as GameObject;
+		effect.transform.parent = transform.FindChild("craft" + craftid);
+		effect.transform.localPosition = new Vector3 (0,0.32f,2);
+		effect.transform.localScale =  new Vector3 (1,1,1);
+		Destroy(effect, 1);
 	}
 }

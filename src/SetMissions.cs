@@ -29,18 +29,18 @@ public class SetMissions : MonoBehaviour {
 		int mci = 11;
 		int x,y;
 		RectTransform outs;
-		RectTransform outss;
+		RectTransform copy;
 		Text txts;
 		// Copies the six template nodes named 5-10 into nine more columns, each 960 units further
 		// right.
 		for(y = 0; y < 9; y++){
 			for(x = 0; x < 6; x++){
 				outs = (RectTransform)transform.Find(string.Empty+(gid+x));
-				outss = Instantiate(outs);
-				outss.name = string.Empty+(11+(y*6+x));
-				outss.parent = outs.parent;
-				outss.anchoredPosition = new Vector2(outs.anchoredPosition.x+960*(y+1),outs.anchoredPosition.y);
-				txts = outss.Find("Text").gameObject.GetComponent<Text>();
+				copy = Instantiate(outs);
+				copy.name = string.Empty+(11+(y*6+x));
+				copy.parent = outs.parent;
+				copy.anchoredPosition = new Vector2(outs.anchoredPosition.x+960*(y+1),outs.anchoredPosition.y);
+				txts = copy.Find("Text").gameObject.GetComponent<Text>();
 				// Node names start at 11 but labels at 12, since the label shows the number plus
 				// one.
 				txts.text = string.Empty+(12+(y*6+x));

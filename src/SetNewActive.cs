@@ -7,8 +7,8 @@ using UnityEngine.UI;
 public class SetNewActive : MonoBehaviour {
 
 	public void AgainActive(){
-		foreach(Transform chils in transform){
-			chils.gameObject.SetActive(true);
+		foreach(Transform child in transform){
+			child.gameObject.SetActive(true);
 		}
 	}
 }

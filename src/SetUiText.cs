@@ -5,8 +5,8 @@ public class SetUiText : MonoBehaviour {
 	public Text txt;
 
 	public void SetUi() {
-		int moneys = PlayerPrefs.GetInt("money");
-		txt.text = string.Empty+SetIntText(moneys);
+		int money = PlayerPrefs.GetInt("money");
+		txt.text = string.Empty+SetIntText(money);
 	}
 	/// <summary>
 	/// Formats with dots as thousand separators: 1234567 gives "1.234.567", 4005 gives "4.005", 999

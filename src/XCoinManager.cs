@@ -83,11 +83,11 @@ public class XCoinManager : MonoBehaviour {
 	/// Does nothing when money is short; otherwise pays, fills the next bar and saves the stage.
 	/// </summary>
 	public void TakedxCoin(){
-		int mono = PlayerPrefs.GetInt("money");
-		if(mono >= price){
-			mono-=price;
-			PlayerPrefs.SetInt("money",mono);
-			mymny.SendMessage("SetUi",mono);
+		int money = PlayerPrefs.GetInt("money");
+		if(money >= price){
+			money-=price;
+			PlayerPrefs.SetInt("money",money);
+			mymny.SendMessage("SetUi",money);
 			liquids[secid].gameObject.SetActive(true);
 			liquids[secid].SendMessage("FillInBar");
 			filing.Play();
