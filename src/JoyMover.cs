@@ -18,8 +18,6 @@ public class JoyMover : MonoBehaviour {
 	int downtimer; //초당 60프레임 카운트의 1초의 의미를 만들기까지의 갱신 프레임을 세는수
 	Vector2 first;
 	Vector2 current;
-	Image joymover;
-	float disx;
 	int xstate = 0;
 	int ystate = 0;
 	int playstate = 0;
