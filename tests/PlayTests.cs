@@ -9,7 +9,7 @@ using Xunit;
 /// <summary>
 /// Each test plays input lines through the start, as a player would, and reads what it prints.
 /// </summary>
-public class JobTests {
+public class PlayTests {
 
 	static string Play (params string[] lines) {
 		PlayerPrefs.DeleteAll();
